@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class MaxPlayer
+{
+    public static int MaxPlayerCount = 1;
+}
