@@ -24,6 +24,7 @@ public class AIMovement : MonoBehaviour
     {
         _raceManager = GameObject.Find("RaceManager");
         _rb = GetComponent<Rigidbody>();
+        _playerID += System.Array.IndexOf(GameObject.FindGameObjectsWithTag("AI"), gameObject);
     }
 
     private void FixedUpdate()
