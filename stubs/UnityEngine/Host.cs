@@ -80,8 +80,16 @@ namespace UnityEngine
 
         internal static void Send(object target, string message, params object[] args)
         {
-            target.GetType().GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-                ?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            try
+            {
+                target.GetType().GetMethod(message, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                    ?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Debug.Log($"{e.GetType().Name} in {target.GetType().Name}.{message}: {e.Message}");
+            }
         }
     }
 }
