@@ -21,8 +21,9 @@ public static class Game
     static void Menu()
     {
         var menu = new GameObject("Menu");
-        menu.AddComponent<StartGame>().Num = Child<Text>(menu, "Num");
-        menu.GetComponent<StartGame>().Num.text = "1";
+        var startGame = menu.AddComponent<StartGame>();
+        startGame.Num = Child<Text>(menu, "Num");
+        startGame.Num.text = "1";
     }
 
     static void Race()
