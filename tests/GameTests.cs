@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Each job of the game driven through the start's layout and commands, as a player runs it.
-public class JobTests
+// Each thing the game does, driven through the start's layout and commands, as a player runs it.
+public class GameTests
 {
     static GameObject P1 => Game.Racer("P1");
 
